@@ -1,3 +1,4 @@
+using System.IO;
 using CnControls;
 using UnityEngine;
 using Xunit;
@@ -8,7 +9,11 @@ using Xunit;
 /// Starts each test from a clean scene: the scripts share statics, PlayerPrefs and the scene.
 /// </summary>
 public abstract class SceneTest {
+	// What the test printed, the clips that AudioSource played among it.
+	protected readonly StringWriter log = new StringWriter();
+
 	protected SceneTest() {
+		System.Console.SetOut(log);
 		Application.LoadLevel("");
 		PlayerPrefs.DeleteAll();
 		CnInputManager.SetAxis("Horizontal", 0);
@@ -63,6 +68,19 @@ public abstract class SceneTest {
 		attack.SuperballPrefabe.AddComponent<Rigidbody2D>();
 		attack.SuperballPrefabe.AddComponent<superball>().StonePartical = Inactive("StonePartical");
 		return player;
+	}
+
+	/// <summary>Delivers a trigger contact with a new object of that tag, as the physics would.</summary>
+	protected static GameObject Trigger(Component target, string tag, string message = "OnTriggerEnter2D") {
+		GameObject other = new GameObject(tag) { tag = tag };
+		target.gameObject.SendMessage(message, other.AddComponent<Collider2D>());
+		return other;
+	}
+
+	protected static GameObject Collide(Component target, string tag) {
+		GameObject other = new GameObject(tag) { tag = tag };
+		target.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(other));
+		return other;
 	}
 
 	/// <summary>An inactive object: a prefab, or a scene object shown later.</summary>
