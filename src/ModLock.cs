@@ -20,7 +20,7 @@ public class ModLock : MonoBehaviour
 
 
 		// A missing key reads as 0, which unlocks one mode.
-		if (PlayerPrefs.GetInt("LevelLock") > 5) {
+		if (PlayerPrefs.GetInt("levellock") > 5) {
 						mylock = 2;
 				} else {
 						mylock = 1;

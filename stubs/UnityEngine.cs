@@ -21,10 +21,10 @@ namespace UnityEngine {
 			foreach (Component c in from.components) {
 				Component clone = (Component)c.MemberwiseClone();
 				clone.gameObject = copy;
-				clone.started = false;
+				clone.awoken = clone.started = false;
 				copy.components.Add(clone);
 			}
-			copy.components.ForEach(c => EngineLoop.Send(c, "Awake"));
+			copy.Wake();
 			return copy;
 		}
 
@@ -48,13 +48,24 @@ namespace UnityEngine {
 
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-		public void SetActive(bool value) { activeSelf = value; }
+		public void SetActive(bool value) {
+			activeSelf = value;
+			Wake();
+		}
 
 		public T AddComponent<T>() where T : Component, new() {
 			T c = new T { gameObject = this };
 			components.Add(c);
-			if (activeInHierarchy) EngineLoop.Send(c, "Awake");
+			Wake();
 			return c;
+		}
+
+		// Awake reaches a component once, when its object is first active.
+		internal void Wake() {
+			foreach (Component c in components.Where(c => !c.awoken && activeInHierarchy).ToList()) {
+				c.awoken = true;
+				EngineLoop.Send(c, "Awake");
+			}
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
@@ -79,7 +90,7 @@ namespace UnityEngine {
 
 	public class Component : Object {
 		public GameObject gameObject;
-		internal bool started;
+		internal bool awoken, started;
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 	}
