@@ -1,6 +1,7 @@
 using CnControls;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class LevelTests : SceneTest {
 	[Fact]

@@ -1,6 +1,6 @@
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Scenes;
 
 public class MenuTests : SceneTest {
 	static IsDefanSc Icons(int isDefan) {
@@ -8,36 +8,6 @@ public class MenuTests : SceneTest {
 		icons.Defan = new[] { Inactive("Icon0"), Inactive("Icon1"), Inactive("Icon2") };
 		icons.isDefan = isDefan;
 		return icons;
-	}
-
-	static ModLock ModeSelect() {
-		Application.LoadLevel("ModeSelect");
-		GameObject menu = Inactive("ModLock");
-		ModLock modLock = menu.AddComponent<ModLock>();
-		modLock.buttonLevel = new Button[2];
-		for (int i = 0; i < 2; i++) {
-			modLock.buttonLevel[i] = new GameObject("Mode" + i).AddComponent<Button>();
-			modLock.buttonLevel[i].interactable = false;
-		}
-		modLock.LoadObj = new[] { new GameObject("Loading"), new GameObject("LoadingText"), new GameObject("LoadingBar") };
-		modLock.loadingBar = modLock.LoadObj[2].AddComponent<Slider>();
-		menu.SetActive(true);
-		return modLock;
-	}
-
-	static Player_Select PlayerSelect() {
-		Application.LoadLevel("Player Select");
-		Player_Select select = new GameObject("Player_Select").AddComponent<Player_Select>();
-		select.Playerokay = new GameObject("Okay").AddComponent<Button>();
-		select.Lft = new GameObject("LeftArrow").AddComponent<Button>();
-		select.Rgt = new GameObject("RightArrow").AddComponent<Button>();
-		select.mario = new GameObject("mario");
-		select.wizard = new GameObject("wizard");
-		select.archer = new GameObject("archer");
-		select.Q_mark = new GameObject("Q_mark");
-		select.W_text = Inactive("W_text");
-		select.A_text = Inactive("A_text");
-		return select;
 	}
 
 	static bool[] Shown(IsDefanSc icons) { return System.Array.ConvertAll(icons.Defan, icon => icon.activeSelf); }
