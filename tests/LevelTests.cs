@@ -30,6 +30,7 @@ public class LevelTests : SceneTest {
 		Assert.False(Player.face);
 		Assert.Equal(1, player.transform.localScale.x);
 		Assert.InRange(player.GetComponent<Rigidbody2D>().velocity.x, 0.1f, 2f);
+		Assert.Equal(player.GetComponent<Rigidbody2D>().velocity.x, player.GetComponent<Animator>().GetFloat("Speed"));
 	}
 
 	[Fact]
