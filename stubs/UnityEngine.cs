@@ -37,7 +37,7 @@ namespace UnityEngine {
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
 		public string tag = "Untagged";
-		public bool activeSelf = true;
+		public bool activeSelf { get; private set; } = true;
 		public Transform transform;
 
 		public GameObject(string name) {
