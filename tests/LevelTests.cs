@@ -161,7 +161,7 @@ public class LevelTests : SceneTest {
 
 	[Fact]
 	public void DeathEndsTheGameAndShowsGameOverTwoSecondsLater() {
-		Level();
+		GameObject gameOver = Level().GameOver;
 		EngineLoop.Run(0.02f);
 		GameManager.Health = 0;
 		EngineLoop.Run(0.04f);
@@ -170,9 +170,9 @@ public class LevelTests : SceneTest {
 		Assert.NotNull(GameObject.Find("DeadPartical(Clone)"));
 		Assert.Contains("PlayOneShot GameOverAudio", log.ToString());
 		EngineLoop.Run(1.8f);
-		Assert.False(GameObject.Find("GameManager").GetComponent<Player_Manager>().GameOver.activeSelf);
+		Assert.False(gameOver.activeSelf);
 		EngineLoop.Run(0.3f);
-		Assert.True(GameObject.Find("GameManager").GetComponent<Player_Manager>().GameOver.activeSelf);
+		Assert.True(gameOver.activeSelf);
 	}
 
 	[Fact]
