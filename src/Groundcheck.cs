@@ -28,9 +28,7 @@ public class Groundcheck : MonoBehaviour {
 			}
 		if (col.gameObject.tag == "checkPoz") {
 			player.grounded = false;
-		} else {
-		player.grounded=true;
-	}
+		}
 	}
 	void OnTriggerStay2D(Collider2D col){
 		if(col.gameObject.tag == "Ground" || col.gameObject.tag == "Spring" || col.gameObject.tag == "Box" || col.gameObject.tag == "chechPoz" ||
@@ -43,8 +41,6 @@ public class Groundcheck : MonoBehaviour {
 		
 		if (col.gameObject.tag == "checkPoz") {
 			player.grounded = false;
-		} else {
-			player.grounded = true;
 		}
 
 		// On a "moving" platform the player is parented to it only while there is no horizontal

@@ -79,6 +79,12 @@ public class LevelTests : SceneTest {
 		Trigger(feet, "Ground");
 		Trigger(feet, "checkPoz");
 		Assert.False(player.grounded);
+		Trigger(feet, "Ground");
+		Trigger(feet, "Fruit");
+		Assert.False(player.grounded);
+		Trigger(feet, "Ground", "OnTriggerStay2D");
+		Trigger(feet, "Water", "OnTriggerStay2D");
+		Assert.False(player.grounded);
 	}
 
 	[Fact]
