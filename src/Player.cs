@@ -28,6 +28,7 @@ public class Player : MonoBehaviour {
 	public static bool superpower;
 	public static bool fireballspower;
 	private bool Shield;
+	private int shieldCount;
 	public GameObject ShieldCover;
 	//Audio Source
 	public AudioClip JumpAudio;
@@ -346,8 +347,12 @@ public class Player : MonoBehaviour {
 	{
 		
 		
-		// The shield lasts 15 seconds from the latest pickup's coroutine.
+		// The shield lasts 15 seconds from the latest pickup; earlier pickups' coroutines end here.
+		shieldCount++;
 		yield return new WaitForSeconds(15f);
+		if (--shieldCount > 0) {
+			yield break;
+		}
 		ShieldCover.SetActive(false);
 		Shield = false;
 		bounceForce = 230f;
