@@ -126,13 +126,14 @@ public class Player : MonoBehaviour {
 			if (rb2d.velocity.x < -maxSpeed) {
 				rb2d.velocity = new Vector2 (-maxSpeed, rb2d.velocity.y);
 			}
-			// Health below 1 or negative Dietime ends the game; destroying the object stops
-			// further updates.
+			// Health below 1 or negative Dietime ends the game; disabling stops further steps
+			// before the object is destroyed at the end of the frame.
 			if (GameManager.Health < 1 || GameManager.Dietime < 0) {
                 GameManager.hasOver = true;
 				Instantiate (DeadPartical, transform.position , Quaternion.identity);
 				audio.PlayOneShot(GameOverAudio , 1f);
                 Destroy(gameObject);
+				enabled = false;
 			}
 			// Firing sets both limits to 0 so the hero stands still; otherwise they are forced to
 			// 2 and 50, replacing the Inspector values after the first step.
