@@ -226,7 +226,7 @@ public class Player : MonoBehaviour {
 				audio.PlayOneShot(FruitCollect , 0.7f);
 			}
 		}
-		if(superpower == true || fireballspower == false) {
+		else if(superpower == true || fireballspower == false) {
 			if(col.gameObject.tag == "Fruit") {
 				Instantiate (FruitPartical, transform.position , Quaternion.identity);
 				Destroy(col.gameObject);
