@@ -21,13 +21,13 @@ public class Attack : MonoBehaviour {
 		}
 		
 		
-		StartCoroutine(Example());
+		StartCoroutine(ReleaseAttack());
 	}
 
 	/// <summary>
 	/// After 0.2 seconds this releases the attack pose and lets the player run again.
 	/// </summary>
-	IEnumerator Example() {
+	IEnumerator ReleaseAttack() {
 		yield return new WaitForSeconds(0.2f);
 		Player.attack= false;
 		PlayerAttack.stoprunning = false;

@@ -66,12 +66,12 @@ public class PlayerAttack : MonoBehaviour {
 				
 			
 			// Runs even when nothing was fired; it only clears the attack flags.
-			StartCoroutine(Example());
+			StartCoroutine(ReleaseAttack());
 
 	}
 
 	
-		IEnumerator Example() {
+		IEnumerator ReleaseAttack() {
 		yield return new WaitForSeconds(0.2f);
 		Player.attack= false;
 		stoprunning = false;
